@@ -27,6 +27,17 @@ public class ScreenButton : MonoBehaviour {
             loading = true;
             GameObject.Find("room").GetComponent<StartScreen>().showLoadingScreen();
             Application.LoadLevel(0);
+        } else if(gameObject==GameObject.Find("resume")) {
+            GameObject.Find("room").GetComponent<StartGame>().resumePressed();
+        } else if(gameObject==GameObject.Find("audioon")) {
+            GameObject.Find("room").GetComponent<StartGame>().audioPressed();
+        } else if(gameObject==GameObject.Find("controls")) {
+            GameObject.Find("room").GetComponent<StartGame>().controlsPressed();
+        } else if(gameObject==GameObject.Find("quit") || gameObject==GameObject.Find("quit2") || gameObject==GameObject.Find("tryagain")) {
+            loading = true;
+            // The pause menu and the end screen stop time and audio, which would carry into the next level.
+            GameObject.Find("room").GetComponent<StartGame>().resumePressed();
+            Application.LoadLevel(gameObject.name.Equals("tryagain") ? Application.loadedLevel : 0);
         }
         gameObject.GetComponent<TextMesh>().color = Color.white;
     }

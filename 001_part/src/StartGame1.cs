@@ -239,7 +239,7 @@ public class StartGame1 : StartGame
 		//get the curren setting for gyro or not
 		gyroscopeOn = (PlayerPrefs.GetInt ("gyroscopeOn") == 1);
 		if (!gyroscopeOn) {
-			GameObject.Find ("Main Camera").GetComponent<Gyro> ().enabled = false;
+			GameObject.Find ("Main Camera").GetComponent<Gyro2> ().enabled = false;
 			// Without the gyroscope the camera starts at a fixed rotation.
 			GameObject.Find ("Main Camera").transform.rotation = new Quaternion (0f,  41.08456f,
 				0f, 1f);
@@ -407,7 +407,7 @@ public class StartGame1 : StartGame
 		Time.timeScale = 0f;
 		gui.SetActive (false);
 		GameObject.Find("youscored").GetComponent<TextMesh>().text = totalpoints.ToString ();
-		GameObject.Find ("Main Camera").GetComponent<Gyro> ().enabled = false;
+		GameObject.Find ("Main Camera").GetComponent<Gyro2> ().enabled = false;
 		GameObject.Find ("Main Camera").GetComponent<MouseLook> ().enabled = false;
 		GameObject.Find ("Main Camera").GetComponent<JoystickCamera> ().enabled = false;
 
@@ -440,7 +440,7 @@ public class StartGame1 : StartGame
 		AudioListener.pause = false;
 
 		if (gyroscopeOn) {
-			GameObject.Find ("Main Camera").GetComponent<Gyro> ().enabled = true;
+			GameObject.Find ("Main Camera").GetComponent<Gyro2> ().enabled = true;
 		} else {
 			GameObject.Find ("Main Camera").transform.eulerAngles = new Vector3(GameObject.Find ("Main Camera").transform.eulerAngles.x,
 				GameObject.Find ("Main Camera").transform.eulerAngles.y, 0);
@@ -671,7 +671,7 @@ public class StartGame1 : StartGame
 		AudioListener.pause = true;
 		AudioListener.volume = 0f;
 
-		GameObject.Find ("Main Camera").GetComponent<Gyro> ().enabled = false;
+		GameObject.Find ("Main Camera").GetComponent<Gyro2> ().enabled = false;
 		GameObject.Find ("Main Camera").GetComponent<MouseLook> ().enabled = false;
 		GameObject.Find ("Main Camera").GetComponent<JoystickCamera> ().enabled = false;
 
