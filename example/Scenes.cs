@@ -122,8 +122,8 @@ public static class Scenes
         game.scored = Engine.Prefab(scored);
         Box("floor", null, new Vector3(0f, floorY, 0f), new Vector3(40f, 0.2f, 40f));
         Box("roof", null, new Vector3(0f, 8f, 0f), new Vector3(40f, 0.2f, 40f));
-        Box("roomwall", null, new Vector3(15f, 3f, 0f), new Vector3(0.2f, 12f, 40f));
-        Box("roomwall", null, new Vector3(-15f, 3f, 0f), new Vector3(0.2f, 12f, 40f));
+        Box("roomwall", null, new Vector3(12f, 3f, 0f), new Vector3(0.2f, 12f, 40f));
+        Box("roomwall", null, new Vector3(-12f, 3f, 0f), new Vector3(0.2f, 12f, 40f));
         Obj("GUI Camera", null, Vector3.zero);
 
         GameObject shootbutton = Obj("shootbutton", null, Vector3.zero);
@@ -230,7 +230,7 @@ public static class Scenes
     /// <summary>StartGame3's level: targets are thrown up from below the view and fall back into a trigger.</summary>
     private static void Level4()
     {
-        dynamic game = Level<StartGame3>(new Vector3(0f, 1.2f, 10f), -5f, -7.5f);
+        dynamic game = Level<StartGame3>(new Vector3(0f, 1.2f, 8f), -5f, -7.5f);
         game.prefabs = Targets(0.6f, ("can", 10), ("cup", 20), ("bottle", 50), ("teapot2", 80), ("beer", 100), ("Barrel", 150));
         for (int i = 1; i <= 10; i++)
             Obj("SpawnPoint" + i, null, new Vector3(-6f + 12f * (i - 1) / 9f, -6f, 0f));

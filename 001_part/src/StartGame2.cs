@@ -449,10 +449,10 @@ public class StartGame2 : StartGame {
 				}
 			}
 		} else {
-			// The timer stops at the first frame below zero; gameEnd stays true, and the end
-			// screen follows after 2.5 seconds.
+			// The timer stops at the first frame below zero, and the end screen follows once,
+			// after 2.5 seconds.
 			if(seconds < 0){
-				gameEnd = true;
+				if(lowerPistol) gameEnd = true;
 			} else {
 				seconds -= Time.deltaTime;
 				int sec = (int)(seconds / 60);

@@ -673,8 +673,12 @@ public class StartGame3 : StartGame
             }
         } else if (seconds < 0)
         {
-            // Once seconds goes negative the end sequence starts on the next frame.
-            gameEnd = true;
+            // Once seconds goes negative the end sequence starts on the next frame, once only, so
+            // the end screen is not opened again every frame.
+            if (lowerPistol)
+            {
+                gameEnd = true;
+            }
         } else
         {
             seconds -= Time.deltaTime;
