@@ -33,7 +33,7 @@ namespace UnityEngine
         internal static System.Random generator = new System.Random(0);
 
         public static int Range(int min, int max) => max <= min ? min : generator.Next(min, max);
-        public static float Range(float min, float max) => min + (max - min) * (float)generator.NextDouble();
+        public static float Range(float min, float max) => min + (max - min) * (generator.Next(0, (1 << 24) + 1) / (float)(1 << 24));
     }
 
     public enum TouchPhase
