@@ -65,6 +65,12 @@ public static class Scenes
         return Engine.Prefab(g);
     }).ToArray();
 
+    /// <summary>Levels 3 and 4 have a target for each of the six values.</summary>
+    private static GameObject[] SixBands() =>
+        Targets(0.6f, ("can", 10), ("cup", 20), ("bottle", 50), ("teapot2", 80), ("beer", 100), ("Barrel", 150));
+
+    private static Font Font(string name) => new Font { name = name, material = new Material { name = name } };
+
     /// <summary>A trigger on layer 2 (Ignore Raycast) that removes what enters it.</summary>
     private static void Zone(Vector3 at, Vector3 size)
     {
@@ -111,9 +117,9 @@ public static class Scenes
         GameObject room = Box("room", null, new Vector3(0f, 3f, wallZ), new Vector3(40f, 12f, 0.2f));
         room.AddComponent<AudioSource>();
         dynamic game = room.AddComponent<T>();
-        game.normal = new Font { name = "normal", material = new Material { name = "normal" } };
-        game.thai = new Font { name = "thai", material = new Material { name = "thai" } };
-        game.hindi = new Font { name = "hindi", material = new Material { name = "hindi" } };
+        game.normal = Font("normal");
+        game.thai = Font("thai");
+        game.hindi = Font("hindi");
         game.ticked = new Material { name = "ticked" };
         game.unticked = new Material { name = "unticked" };
         GameObject scored = Shape("scored", null, new Vector3(0.3f, 0.3f, 0.3f));
@@ -207,7 +213,7 @@ public static class Scenes
     private static void Level3()
     {
         dynamic game = Level<StartGame2>(new Vector3(0f, 1.2f, 7f), -3f, -1f);
-        game.prefabs = Targets(0.6f, ("can", 10), ("cup", 20), ("bottle", 50), ("teapot2", 80), ("beer", 100), ("Barrel", 150));
+        game.prefabs = SixBands();
         game.shelfA = Shelf("room2shelfA", 28, 0.55f, 0.25f);
         game.shelfB = Shelf("room2shelfB", 14, 2f, 1.7f);
         Lights("DirectionalBlue", "DirectionalGreen", "DirectionalRed", "DirectionalYellow");
@@ -231,7 +237,7 @@ public static class Scenes
     private static void Level4()
     {
         dynamic game = Level<StartGame3>(new Vector3(0f, 1.2f, 8f), -5f, -7.5f);
-        game.prefabs = Targets(0.6f, ("can", 10), ("cup", 20), ("bottle", 50), ("teapot2", 80), ("beer", 100), ("Barrel", 150));
+        game.prefabs = SixBands();
         for (int i = 1; i <= 10; i++)
             Obj("SpawnPoint" + i, null, new Vector3(-6f + 12f * (i - 1) / 9f, -6f, 0f));
         Lights("DirectionalRed", "DirectionalGreen", "DirectionalYellow", "DirectionalBlue");
