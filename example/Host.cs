@@ -37,8 +37,9 @@ public static class Host
                 Press(At(w[1]), Number(w[2]), Number(w[3]), Number(w[4]));
                 break;
             case "tilt":
+                float seconds = Number(w[3]);
                 Input.gyro.rotationRateUnbiased = new Vector3(Number(w[1]), Number(w[2])) * (MathF.PI / 180f);
-                Engine.Run(Number(w[3]));
+                Engine.Run(seconds);
                 Input.gyro.rotationRateUnbiased = Vector3.zero;
                 break;
             case "focus":

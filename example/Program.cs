@@ -14,4 +14,8 @@ for (string line; (line = Console.ReadLine()) != null && line.Trim() != "quit";)
     {
         Console.WriteLine(e.Message);
     }
+    catch (Exception e) when (e is FormatException or IndexOutOfRangeException)
+    {
+        Console.WriteLine(line.Trim() + ": " + (e is FormatException ? "a number was expected" : "a word is missing"));
+    }
 }

@@ -92,9 +92,11 @@ public class MenuTests : Play
         Start(3, "pref language th");
         Assert.Equal("thai", GameObject.Find("resume").GetComponent<Renderer>().material.name);
         Start(4, "pref language ar");
+        Do("wait 1", "tap pausebutton");
         Assert.Equal("emuseR", Shown("resume"));
         Start(4, "pref language en");
         Assert.Null(GameObject.Find("resume").GetComponent<TextMesh>().font);
+        Do("wait 1", "tap pausebutton");
         Assert.Equal("Resume", Shown("resume"));
     }
 
