@@ -103,7 +103,13 @@ public class MenuTests : Play
     [Fact]
     public void PauseStopsTheClockAndResumeRunsIt()
     {
-        Start(3, "pref weapon revolver");
+        // Focus can come before a level's Start has run.
+        foreach (int level in new[] { 1, 4, 3 })
+        {
+            Start(level, "pref weapon revolver");
+            Do("focus");
+        }
+        Assert.DoesNotContain(log, l => l.Contains("Exception"));
         Do("wait 7", "tap pausebutton", "wait 2");
         Assert.Equal("Paused", Shown("paused"));
         Assert.Null(Shown("time"));

@@ -46,6 +46,9 @@ public class Level1Tests : Play
         for (int hits = 0; hits < 4; hits++)
             Do("aim " + Chosen, "tap button", "wait 0.3");
         Assert.Null(Shown("youscored"));
+        // Once lowered, the gun no longer fires, though the end screen has not opened yet.
+        Do("wait 1.5", "aim roof", "tap button", "wait 0.2");
+        Assert.Empty(Named("roofHole"));
         Do("wait 3");
         int total = int.Parse(Shown("youscored"));
         Assert.InRange(total, -1000 + 4 * 950, -1000 + 4 * 1000);

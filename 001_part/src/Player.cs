@@ -244,7 +244,7 @@ public class Player : MonoBehaviour {
     }
 
     /// <summary>
-    /// Exact reverse of setStarted; started is cleared at once so no shot fires while lowering.
+    /// Exact reverse of setStarted; started is cleared at once so no shot fires while or after lowering.
     /// </summary>
     public void SetFinished() {
         float dep = 0.1f;
@@ -255,7 +255,7 @@ public class Player : MonoBehaviour {
         }
         started = false;
         iTween.RotateBy(gameObject,iTween.Hash("x",dep,"time",1f,"easetype",iTween.EaseType.linear));
-        iTween.MoveBy(gameObject,iTween.Hash("y",rot,"time",1f,"oncomplete","SetStarted2","easetype",iTween.EaseType.linear));
+        iTween.MoveBy(gameObject,iTween.Hash("y",rot,"time",1f,"easetype",iTween.EaseType.linear));
     }
 
     private void ResetGun() {

@@ -34,8 +34,8 @@ public class StartGame1 : StartGame
 	/// </summary>
 	public void OnApplicationFocus()
 	{
-		// This also runs before Start has set pauseGame, so it needs that field to be set already.
-		if (pauseGame.activeInHierarchy){
+		// This also runs before Start has set pauseGame, when no menu can be open.
+		if (pauseGame != null && pauseGame.activeInHierarchy){
 			AudioListener.pause = true;
 		}
 	}
@@ -50,6 +50,8 @@ public class StartGame1 : StartGame
 	private GUITexture displayback;
 	private bool takephoto;
 	private Camera secondcamera;
+	private RenderTexture rt;
+	private Texture2D screenShot;
 
 	private ArrayList tableobjects;
 
@@ -686,12 +688,15 @@ public class StartGame1 : StartGame
 		// Waiting for end of frame lets the preview camera render into the texture before its
 		// pixels are read back.
 		yield return new WaitForEndOfFrame ();
-		RenderTexture rt = new RenderTexture ((int)displaysize, (int)(displaysize*1.1f), 24);
+		// The render texture and the snapshot are made once and reused for each new target.
+		if (rt == null) {
+			rt = new RenderTexture ((int)displaysize, (int)(displaysize*1.1f), 24);
+			screenShot = new Texture2D ((int)displaysize, (int)(displaysize), TextureFormat.RGB24, false);
+		}
 		GameObject.Find ("Camera").GetComponent<Camera> ().targetTexture = rt;
-		Texture2D screenShot = new Texture2D ((int)displaysize, (int)(displaysize), TextureFormat.RGB24, false);
 		GameObject.Find ("Camera").GetComponent<Camera> ().Render ();
 		RenderTexture.active = rt;
-		screenShot.ReadPixels (new Rect (0f,0f,Screen.width,Screen.height), 0, 0);
+		screenShot.ReadPixels (new Rect (0f,0f,(int)displaysize,(int)displaysize), 0, 0);
 		screenShot.Apply ();
 
 

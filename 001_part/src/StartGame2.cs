@@ -47,7 +47,7 @@ public class StartGame2 : StartGame {
 	bool ak47;
 
 	public void OnApplicationFocus(){
-		if (pauseGame.activeInHierarchy) {
+		if (pauseGame != null && pauseGame.activeInHierarchy) {
 			AudioListener.pause = true;
 		}
 	}
@@ -164,8 +164,9 @@ public class StartGame2 : StartGame {
 			AudioListener.volume = 0;
 		}
 
-		if(gyroscopeOn) controls.text = "Gyroscope";
-		else controls.text = "Joystick";
+		if(gyroscopeOn) controls.text = lm.GetTextValue("Gyroscope");
+		else controls.text = lm.GetTextValue("Joystick");
+		if(PlayerPrefs.GetString("language").Equals("ar") || PlayerPrefs.GetString("language").Equals("fa")) controls.text = ArabicFixer.Fix(controls.text);
 
 		pausebutton = GameObject.Find("pausebutton").GetComponent<GUITexture>();
 		// The pause button is square, 7.5% of the screen width, centred horizontally at the top
@@ -300,12 +301,13 @@ public class StartGame2 : StartGame {
 		gyroscopeOn = !gyroscopeOn;
 
 		if(gyroscopeOn){
-			controls.text = "Gyroscope";
+			controls.text = lm.GetTextValue("Gyroscope");
 			PlayerPrefs.SetInt("gyroscopeOn", 1);
 		} else {
-			controls.text = "Joystick";
+			controls.text = lm.GetTextValue("Joystick");
 			PlayerPrefs.SetInt("gyroscopeOn", 0);
 		}
+		if(PlayerPrefs.GetString("language").Equals("ar") || PlayerPrefs.GetString("language").Equals("fa")) controls.text = ArabicFixer.Fix(controls.text);
 
 	}
 

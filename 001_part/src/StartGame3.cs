@@ -65,7 +65,7 @@ public class StartGame3 : StartGame
 
     public void OnApplicationFocus()
     {
-        if (pauseGame.activeInHierarchy)
+        if (pauseGame != null && pauseGame.activeInHierarchy)
         {
             AudioListener.pause = true;
         }
@@ -358,10 +358,14 @@ public class StartGame3 : StartGame
         }
         if (gyroscopeOn)
         {
-            controls.text = "Gyroscope";
+            controls.text = lm.GetTextValue("Gyroscope");
         } else
         {
-            controls.text = "Joystick";
+            controls.text = lm.GetTextValue("Joystick");
+        }
+        if (PlayerPrefs.GetString("language").Equals("ar") || PlayerPrefs.GetString("language").Equals("fa"))
+        {
+            controls.text = ArabicSupport.ArabicFixer.Fix(controls.text);
         }
 
         pausebutton = GameObject.Find("pausebutton").GetComponent<GUITexture>();
@@ -544,12 +548,16 @@ public class StartGame3 : StartGame
         gyroscopeOn = !gyroscopeOn;
         if (gyroscopeOn)
         {
-            controls.text = "Gyroscope";
+            controls.text = lm.GetTextValue("Gyroscope");
             PlayerPrefs.SetInt("gyroscopeOn", 1);
         } else
         {
-            controls.text = "Joystick";
+            controls.text = lm.GetTextValue("Joystick");
             PlayerPrefs.SetInt("gyroscopeOn", 0);
+        }
+        if (PlayerPrefs.GetString("language").Equals("ar") || PlayerPrefs.GetString("language").Equals("fa"))
+        {
+            controls.text = ArabicSupport.ArabicFixer.Fix(controls.text);
         }
     }
 

@@ -165,6 +165,7 @@ namespace UnityEngine
     public class Texture : Object
     {
         internal string[] seen = Array.Empty<string>();
+        internal int width, height;
     }
 
     public enum TextureFormat
@@ -176,9 +177,20 @@ namespace UnityEngine
     {
         public Texture2D(int width, int height, TextureFormat format, bool mipmap)
         {
+            this.width = width;
+            this.height = height;
         }
 
-        public void ReadPixels(Rect source, int destX, int destY) => seen = RenderTexture.active?.seen ?? Array.Empty<string>();
+        /// <summary>As in the engine, a rect past the active render texture or past this texture reads nothing and logs an error.</summary>
+        public void ReadPixels(Rect source, int destX, int destY)
+        {
+            RenderTexture from = RenderTexture.active;
+            if (from is not null && (source.x + source.width > from.width || source.y + source.height > from.height
+                || destX + source.width > width || destY + source.height > height))
+                Engine.log("Trying to read pixel out of bounds");
+            else
+                seen = from?.seen ?? Array.Empty<string>();
+        }
 
         public void Apply()
         {
@@ -191,6 +203,8 @@ namespace UnityEngine
 
         public RenderTexture(int width, int height, int depth)
         {
+            this.width = width;
+            this.height = height;
         }
     }
 }
